@@ -4,7 +4,6 @@ using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -103,16 +102,19 @@ namespace _485USBSerial.Tests
         }
 
         [Fact]
-        public async Task TextAndLargeArraysArriveWholeAtTheDevice()
+        public void TextAndLargeArraysArriveWholeAtTheDevice()
         {
             Assert.True(serial.Open());
             Assert.True(serial.WriteString("hello"));
             Assert.Equal("hello", new string(readDevice(5).Select(b => (char)b).ToArray()));
 
             byte[] bytes = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7 % 251)).ToArray();
-            Task<byte[]> received = Task.Run(() => readDevice(bytes.Length));
+            byte[] received = null;
+            Thread reader = new Thread(() => received = readDevice(bytes.Length));
+            reader.Start();
             Assert.True(serial.WriteBytes(bytes));
-            Assert.Equal(bytes, await received);
+            Assert.True(reader.Join(5000));
+            Assert.Equal(bytes, received);
         }
 
         [Fact]
