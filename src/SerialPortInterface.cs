@@ -34,6 +34,11 @@ namespace _485USBSerial
         /// next Open can start a new loop.
         /// </summary>
         bool keepReading = true;
+        /// <summary>
+        /// Held by the read thread while it sets and passes on tString, and by outputToSerialConsole
+        /// while it hands tString over and clears it, so no text arrives between the two.
+        /// </summary>
+        object tStringLock = new object();
         Form1 form;
 
         /// <summary>
@@ -212,24 +217,27 @@ namespace _485USBSerial
                 try
                 {
                     bytesRead = m_serialPort.Read(data, 0, data.Length);
-                    // Bytes are decoded as ASCII, so any value above 0x7F shows up as '?'.
-                    tString = ASCIIEncoding.ASCII.GetString(data, 0, bytesRead);
-                    asciiString = tString;
-                    // Hex text is appended on every pass, so HexString grows until a caller resets
-                    // it.
-                    asciiToHex(ref hexString, asciiString);
+                    lock (tStringLock)
+                    {
+                        // Bytes are decoded as ASCII, so any value above 0x7F shows up as '?'.
+                        tString = ASCIIEncoding.ASCII.GetString(data, 0, bytesRead);
+                        asciiString = tString;
+                        // Hex text is appended on every pass, so HexString grows until a caller resets
+                        // it.
+                        asciiToHex(ref hexString, asciiString);
 
-                    if (tString.IndexOf(Convert.ToChar(m_terminator)) > -1) //find index of EOT/Terminator.
-                    {
-                        string dataFinal = tString.Substring(0, tString.IndexOf(Convert.ToChar(m_terminator)));
-                        // The kept text still starts with the terminator, because Substring starts
-                        // at its index.
-                        tString = tString.Substring(tString.IndexOf(Convert.ToChar(m_terminator))); ;
-                        Console.WriteLine(dataFinal);
-                    }
-                    if (bytesRead > 0)
-                    {
-                        form.threadSafeAddConsoleText(tString);
+                        if (tString.IndexOf(Convert.ToChar(m_terminator)) > -1) //find index of EOT/Terminator.
+                        {
+                            string dataFinal = tString.Substring(0, tString.IndexOf(Convert.ToChar(m_terminator)));
+                            // The kept text still starts with the terminator, because Substring starts
+                            // at its index.
+                            tString = tString.Substring(tString.IndexOf(Convert.ToChar(m_terminator))); ;
+                            Console.WriteLine(dataFinal);
+                        }
+                        if (bytesRead > 0)
+                        {
+                            form.threadSafeAddConsoleText(tString);
+                        }
                     }
                 }
                 catch (Exception)
@@ -252,11 +260,14 @@ namespace _485USBSerial
         {
             while(true)
             {
-                if(tString != "")
+                lock (tStringLock)
                 {
-                    sender.updateSerialConsole(tString);
-                    tString = "";
-                    return;
+                    if(tString != "")
+                    {
+                        sender.updateSerialConsole(tString);
+                        tString = "";
+                        return;
+                    }
                 }
                 Thread.Sleep(500);
             }

@@ -143,6 +143,14 @@ namespace _485USBSerial.Tests
             serial.outputToSerialConsole(form);
             waitFor(() => console == "xx");
             Assert.Equal("", serial.TString);
+
+            // "y" arrives while "z" is being handed over; the clear after it must not lose "y".
+            device.Write("z");
+            waitFor(() => serial.TString == "z");
+            bool sent = false;
+            form.Controls["consoleTextBox"].TextChanged += (s, e) => { if (!sent) { sent = true; device.Write("y"); Thread.Sleep(1000); } };
+            serial.outputToSerialConsole(form);
+            waitFor(() => serial.TString == "y");
         }
 
         [Fact]
