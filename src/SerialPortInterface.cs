@@ -20,7 +20,7 @@ namespace _485USBSerial
         private string m_portName;
         private StopBits m_stopBits;
 
-        private string tString = string.Empty;
+        private string receivedString = string.Empty;
         private string hexString = string.Empty;
         private string asciiString = string.Empty;
         /// <summary>
@@ -35,10 +35,11 @@ namespace _485USBSerial
         /// </summary>
         bool keepReading = true;
         /// <summary>
-        /// Held by the read thread while it sets and passes on tString, and by outputToSerialConsole
-        /// while it hands tString over and clears it, so no text arrives between the two.
+        /// Held by the read thread while it sets and passes on receivedString, and by
+        /// outputToSerialConsole while it hands receivedString over and clears it, so no text
+        /// arrives between the two.
         /// </summary>
-        object tStringLock = new object();
+        object receivedStringLock = new object();
         Form1 form;
 
         /// <summary>
@@ -217,26 +218,26 @@ namespace _485USBSerial
                 try
                 {
                     bytesRead = m_serialPort.Read(data, 0, data.Length);
-                    lock (tStringLock)
+                    lock (receivedStringLock)
                     {
                         // Bytes are decoded as ASCII, so any value above 0x7F shows up as '?'.
-                        tString = ASCIIEncoding.ASCII.GetString(data, 0, bytesRead);
-                        asciiString = tString;
+                        receivedString = ASCIIEncoding.ASCII.GetString(data, 0, bytesRead);
+                        asciiString = receivedString;
                         // Hex text is appended on every pass, so HexString grows until a caller resets
                         // it.
                         asciiToHex(ref hexString, asciiString);
 
-                        if (tString.IndexOf(Convert.ToChar(m_terminator)) > -1) //find index of EOT/Terminator.
+                        if (receivedString.IndexOf(Convert.ToChar(m_terminator)) > -1) //find index of EOT/Terminator.
                         {
-                            string dataFinal = tString.Substring(0, tString.IndexOf(Convert.ToChar(m_terminator)));
+                            string dataFinal = receivedString.Substring(0, receivedString.IndexOf(Convert.ToChar(m_terminator)));
                             // The kept text still starts with the terminator, because Substring starts
                             // at its index.
-                            tString = tString.Substring(tString.IndexOf(Convert.ToChar(m_terminator))); ;
+                            receivedString = receivedString.Substring(receivedString.IndexOf(Convert.ToChar(m_terminator))); ;
                             Console.WriteLine(dataFinal);
                         }
                         if (bytesRead > 0)
                         {
-                            form.threadSafeAddConsoleText(tString);
+                            form.threadSafeAddConsoleText(receivedString);
                         }
                     }
                 }
@@ -260,12 +261,12 @@ namespace _485USBSerial
         {
             while(true)
             {
-                lock (tStringLock)
+                lock (receivedStringLock)
                 {
-                    if(tString != "")
+                    if(receivedString != "")
                     {
-                        sender.updateSerialConsole(tString);
-                        tString = "";
+                        sender.updateSerialConsole(receivedString);
+                        receivedString = "";
                         return;
                     }
                 }
@@ -325,10 +326,10 @@ namespace _485USBSerial
             set { m_stopBits = value; }
         }
 
-        public string TString
+        public string ReceivedString
         {
-            get { return tString; }
-            set { tString = value; }
+            get { return receivedString; }
+            set { receivedString = value; }
         }
         public string AsciiString
         {

@@ -142,15 +142,15 @@ namespace _485USBSerial.Tests
             waitFor(() => console == "x");
             serial.outputToSerialConsole(form);
             waitFor(() => console == "xx");
-            Assert.Equal("", serial.TString);
+            Assert.Equal("", serial.ReceivedString);
 
             // "y" arrives while "z" is being handed over; the clear after it must not lose "y".
             device.Write("z");
-            waitFor(() => serial.TString == "z");
+            waitFor(() => serial.ReceivedString == "z");
             bool sent = false;
             form.Controls["consoleTextBox"].TextChanged += (s, e) => { if (!sent) { sent = true; device.Write("y"); Thread.Sleep(1000); } };
             serial.outputToSerialConsole(form);
-            waitFor(() => serial.TString == "y");
+            waitFor(() => serial.ReceivedString == "y");
         }
 
         [Fact]
