@@ -164,7 +164,6 @@ namespace _485USBSerial
             // then 4465; an empty array writes nothing and returns true.
             int byteCount = 0xFFFF;
             int i = 0;
-            int j = 0;
             if(byteArray.Length < byteCount)
             {
                 byteCount = byteArray.Length;
@@ -173,8 +172,7 @@ namespace _485USBSerial
             {
                 while(i < byteArray.Length)
                 {
-                    m_serialPort.Write(byteArray, j, byteCount);
-                    j += byteCount;
+                    m_serialPort.Write(byteArray, i, byteCount);
                     i += byteCount;
                     // Shrinks the last chunk to what is left so the write never runs past the end
                     // of the array.
@@ -232,7 +230,7 @@ namespace _485USBSerial
                             string dataFinal = receivedString.Substring(0, receivedString.IndexOf(Convert.ToChar(m_terminator)));
                             // The kept text still starts with the terminator, because Substring starts
                             // at its index.
-                            receivedString = receivedString.Substring(receivedString.IndexOf(Convert.ToChar(m_terminator))); ;
+                            receivedString = receivedString.Substring(receivedString.IndexOf(Convert.ToChar(m_terminator)));
                             Console.WriteLine(dataFinal);
                         }
                         if (bytesRead > 0)
@@ -280,11 +278,9 @@ namespace _485USBSerial
         /// </summary>
         private void asciiToHex(ref string hexStringOut, string asciiStringIn)
         {
-            string inputString = asciiStringIn;
-            for(int i = 0; i < inputString.Length; i++)
+            for(int i = 0; i < asciiStringIn.Length; i++)
             {
-                int tmp = Convert.ToInt32(inputString[i]);
-                hexStringOut += string.Format("{0:X}", tmp);
+                hexStringOut += string.Format("{0:X}", Convert.ToInt32(asciiStringIn[i]));
             }
         }
         #endregion
